@@ -91,7 +91,7 @@ public class JobTests
         Assert.Equal("crosshair0", game.crosshair.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("shot0", game.icon.GetComponent<AudioSource>().clip.name);
         Assert.Contains("bullet=5 icon=shown", game.Play("0.4 scroll -1"));
-        Assert.Contains("icon=hidden", game.Play("5"));
+        Assert.Contains("icon=hidden", game.Play("5 D"));
     }
 
     [Fact]
@@ -173,17 +173,29 @@ public class JobTests
     }
 
     [Fact]
-    public void HeartsFollowEveryHit()
+    public void HeartsFollowEveryHitUntilTheGameIsOver()
     {
         Game game = new Game();
-        List<string> seen = new List<string> { Hearts() };
-        Until(game, "0.02", () =>
+        try
         {
-            if (Hearts() != seen.Last())
-                seen.Add(Hearts());
-            return Halves() == 0;
-        });
-        Assert.Equal(new[] { "full,full,full", "full,full,half", "full,full,empty", "full,half,empty", "full,empty,empty", "half,empty,empty", "empty,empty,empty" }, seen);
+            List<string> seen = new List<string> { Hearts() };
+            Until(game, "0.02", () =>
+            {
+                if (Hearts() != seen.Last())
+                    seen.Add(Hearts());
+                return Halves() == 0;
+            });
+            Assert.Equal(new[] { "full,full,full", "full,full,half", "full,full,empty", "full,half,empty", "full,empty,empty", "half,empty,empty", "empty,empty,empty" }, seen);
+            AIMelee enemy = All<AIMelee>()[0];
+            Vector3 at = enemy.transform.position;
+            string still = game.Play("3 W");
+            Assert.Equal(at, enemy.transform.position);
+            Assert.Equal(still.Split(' ', 2)[1], game.Play("3 W").Split(' ', 2)[1]);
+        }
+        finally
+        {
+            Time.timeScale = 1;
+        }
     }
 
     [Fact]

@@ -35,6 +35,7 @@ public class GameManager : MonoBehaviour
 
     private void gameOver()
     {
+        Time.timeScale = 0;
     }
 
     public void getDrop()
