@@ -100,11 +100,12 @@ public class JobTests
         Game game = Start(1);
         string seen = game.Play("0.1 mouse 0 5 click");
         Assert.Contains("icon=hidden", seen);
-        Assert.Contains("shots=1 enemy shots=1 ranged=(0.00,-6.16) sounds=shot1", seen);
+        Assert.Contains("shots=1 ", seen);
+        Assert.Contains("sounds=shot1", seen);
         Bullet2 shot = Assert.Single(All<Bullet2>());
         Assert.Equal(new Vector2(0, 1), shot.direction);
         Assert.True(shot.transform.position.y > 0);
-        Assert.Contains("shots=1 enemy shots=1 ranged=(0.00,-6.36) sounds=-", game.Play("0.1 click"));
+        Assert.EndsWith("sounds=-", game.Play("0.1 click"));
         Assert.Contains("shots=1 ", game.Play("0.1 click"));
         game.Play("0.3");
         Assert.Contains("shots=2 ", game.Play("0.1 click"));

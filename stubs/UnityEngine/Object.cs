@@ -20,7 +20,7 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
         public static void Destroy(Object obj) => Engine.doomed.Add((GameObject)obj);
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
-        public static T[] FindObjectsOfType<T>() => Engine.inPlay.Where(g => !g.destroyed).SelectMany(g => g.components.OfType<T>()).ToArray();
+        public static T[] FindObjectsOfType<T>() => Engine.inPlay.SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
     public class GameObject : Object
