@@ -11,10 +11,12 @@ public class JobTests
     static string Hearts() => string.Join(",", GameManager.instance.heart.Select(h => h.sprite.name));
     static int Halves() => GameManager.instance.heart.Sum(h => h.sprite.name == "full" ? 2 : h.sprite.name == "half" ? 1 : 0);
 
-    static void Until(Game game, string step, Func<bool> done)
+    static string Until(Game game, string step, Func<bool> done)
     {
+        string seen = null;
         for (int i = 0; i < 1000 && !done(); i++)
-            game.Play(step);
+            seen = game.Play(step);
+        return seen;
     }
 
     // The bullet type outlives a scene, as in Unity: it is chosen in a scene before the one returned.
@@ -34,18 +36,20 @@ public class JobTests
         return game;
     }
 
-    // Then takes Bullet5 and shoots up at the first melee enemy until it falls.
+    // Then takes Bullet5 and shoots up at the first melee enemy, which falls on that hit.
     static AIMelee FirstMeleeFalls(Game game)
     {
         game.Play("0.4 scroll -1");
         game.Play("0.4 scroll -1 mouse 0 7");
         Until(game, "0.02", () => All<AIMelee>().Length > 0);
         AIMelee enemy = All<AIMelee>()[0];
-        string hit = game.Play("1 click");
+        game.Play("0.02 click");
+        string hit = Until(game, "0.02", () => enemy.vida < 75);
         Assert.Contains("shots=0", hit);
         Assert.Contains("slide", hit);
         Assert.Equal(75 - 200, enemy.vida);
-        Until(game, "0.02 click", () => enemy.animat.GetBool("Death"));
+        game.Play("0.02");
+        Assert.True(enemy.animat.GetBool("Death"));
         return enemy;
     }
 

@@ -19,6 +19,15 @@ public class AIMelee : MonoBehaviour
         if (!vivo)
             return;
 
+        if (vida <= 0)
+        {
+            GetComponent<PolygonCollider2D>().enabled = false;
+            vivo = false;
+            animat.SetBool("Death", true);
+            Invoke("die", 5f);
+            return;
+        }
+
         Vector2 direcao = player.transform.position - transform.position;
         Vector2 vetor = direcao / direcao.magnitude;
 
