@@ -42,7 +42,7 @@ public class AIMelee : MonoBehaviour
 
             else forca *= .77f;
         }
-        Invoke("zuerinha", .2f);
+        Invoke("stopMoving", .2f);
         if (player.transform.position.x < transform.position.x)
         {
             transform.localScale = new Vector3(-1, 1, 1);
@@ -60,12 +60,12 @@ public class AIMelee : MonoBehaviour
             animat.SetBool("Mov", false);
             animat.SetBool("Attack", true);
 
-            Vector2 diri = player.transform.position - transform.position;
-            direcaoimp = diri / diri.magnitude;
+            Vector2 direcao = player.transform.position - transform.position;
+            direcaoimp = direcao / direcao.magnitude;
             forca = 25;
             GameManager.instance.dealDMG();
         }
-        Invoke("attk", .7f);
+        Invoke("stopAttack", .7f);
     }
 
     private void OnTriggerEnter2D(Collider2D coll)
@@ -85,11 +85,11 @@ public class AIMelee : MonoBehaviour
         Destroy(gameObject);
     }
 
-    private void zuerinha()
+    private void stopMoving()
     {
         animat.SetBool("Mov", false);
     }
-    private void attk()
+    private void stopAttack()
     {
         animat.SetBool("Attack", false);
     }

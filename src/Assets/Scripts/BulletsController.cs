@@ -8,7 +8,7 @@ public class BulletsController : MonoBehaviour
     public SpriteRenderer musse;
     public AudioClip toca;
     public Animator animat;
-    private float imbecil;
+    private float scrollDelta;
 
     //Variables for Bullet Type Controller
     private static int act_Bullet;
@@ -24,9 +24,9 @@ public class BulletsController : MonoBehaviour
         
     }
 
-    private void zuerinha()
+    private void switchBullet()
     {
-        if(imbecil > 0)
+        if(scrollDelta > 0)
         {
             GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0);
 
@@ -41,7 +41,7 @@ public class BulletsController : MonoBehaviour
             timeStamp = 0;
         }
 
-        if(imbecil < 0)
+        if(scrollDelta < 0)
         {
             GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0);
 
@@ -64,8 +64,8 @@ public class BulletsController : MonoBehaviour
         GetComponent<AudioSource>().clip = sons[act_Bullet];
         if (Input.mouseScrollDelta != new Vector2(0, 0))
         {
-            imbecil = Input.mouseScrollDelta.y;
-            Invoke("zuerinha", 0.3f);
+            scrollDelta = Input.mouseScrollDelta.y;
+            Invoke("switchBullet", 0.3f);
         }
 
         if (timeStamp > activeTimer || Input.GetMouseButtonDown(0))
