@@ -36,7 +36,7 @@ public class AIMelee : MonoBehaviour
 
         if (forca > 0)
         {
-            player.transform.position = player.transform.position + new Vector3((forca) * (direcaoimp.x) * Time.deltaTime, (forca) * (direcaoimp.y) * Time.deltaTime, 0);
+            player.transform.position = player.transform.position + new Vector3(forca * direcaoimp.x * Time.deltaTime, forca * direcaoimp.y * Time.deltaTime, 0);
 
             if (forca < 1) forca = 0;
 

@@ -31,10 +31,7 @@ public class AIRanged : MonoBehaviour
         direction = direcao / direcao.magnitude;
         magnitude = direcao.magnitude;
 
-        Vector3 vrotation = new Vector3(direction.x, direction.y, 1 );
-
-        GameObject objt = (GameObject)Instantiate(bullet, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward));
-        objt.GetComponent<EnemyBullet>().direction = direction;
+        Instantiate(bullet, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-direction.y, -direction.x) * Mathf.Rad2Deg, Vector3.forward)).GetComponent<EnemyBullet>().direction = direction;
     }
 
     private void OnTriggerEnter2D(Collider2D coll)

@@ -19,7 +19,7 @@ public class Bullet5 : MonoBehaviour
     {
         if (coll.gameObject.tag == "Enemy")
         {
-            slideBack.GetComponent<AudioSource>().Play();
+            slideBack.Play();
             coll.GetComponent<AIMelee>().vida -= dmg;
         }
         Destroy(gameObject);

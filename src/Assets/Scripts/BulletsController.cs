@@ -60,7 +60,7 @@ public class BulletsController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        musse.GetComponent<SpriteRenderer>().sprite = crosshairs[act_Bullet];
+        musse.sprite = crosshairs[act_Bullet];
         GetComponent<AudioSource>().clip = sons[act_Bullet];
         if (Input.mouseScrollDelta != new Vector2(0, 0))
         {

@@ -15,34 +15,28 @@ public class Shoot : MonoBehaviour
             Vector2 direcao = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - (Vector2)transform.position;
             Vector2 direction = direcao / direcao.magnitude;
             Vector3 vrotation = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10)) - transform.position;
-            ehtiro.GetComponent<AudioSource>().Play();
+            ehtiro.Play();
             isShooting = true;
             Invoke("freeShoot", .5f);
             switch (controle.bulletType)
             {
                 case 0:
-                    GameObject objt = (GameObject)Instantiate(bullet, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward));
-                    objt.GetComponent<Bullet>().direction = direction;
+                    Instantiate(bullet, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward)).GetComponent<Bullet>().direction = direction;
                     break;
                 case 1:
-                    GameObject objt2 = (GameObject)Instantiate(bullet2, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward));
-                    objt2.GetComponent<Bullet2>().direction = direction;
+                    Instantiate(bullet2, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward)).GetComponent<Bullet2>().direction = direction;
                     break;
                 case 2:
-                    GameObject objt3 = (GameObject)Instantiate(bullet3, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward));
-                    objt3.GetComponent<Bullet3>().direction = direction;
+                    Instantiate(bullet3, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward)).GetComponent<Bullet3>().direction = direction;
                     break;
                 case 3:
-                    GameObject objt4 = (GameObject)Instantiate(bullet4, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward));
-                    objt4.GetComponent<Bullet4>().direction = direction;
+                    Instantiate(bullet4, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward)).GetComponent<Bullet4>().direction = direction;
                     break;
                 case 4:
-                    GameObject objt5 = (GameObject)Instantiate(bullet5, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward));
-                    objt5.GetComponent<Bullet5>().direction = direction;
+                    Instantiate(bullet5, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward)).GetComponent<Bullet5>().direction = direction;
                     break;
                 case 5:
-                    GameObject objt6 = (GameObject)Instantiate(bullet6, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward));
-                    objt6.GetComponent<Bullet6>().direction = direction;
+                    Instantiate(bullet6, transform.position, Quaternion.AngleAxis(Mathf.Atan2(-vrotation.y, -vrotation.x) * Mathf.Rad2Deg, Vector3.forward)).GetComponent<Bullet6>().direction = direction;
                     break;
             }
         }

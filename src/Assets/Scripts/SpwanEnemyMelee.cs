@@ -18,8 +18,7 @@ public class SpwanEnemyMelee : MonoBehaviour
         timeStamp = timeStamp + Time.deltaTime;
         if (timeStamp > timeSpawn)
         {
-            GameObject objt = (GameObject)Instantiate(enemy, new Vector3(0,7,-1), Quaternion.identity);
-            objt.GetComponent<AIMelee>().player = player;
+            Instantiate(enemy, new Vector3(0,7,-1), Quaternion.identity).GetComponent<AIMelee>().player = player;
             timeStamp = 0;
         }
 
