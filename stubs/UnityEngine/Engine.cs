@@ -97,7 +97,7 @@ namespace UnityEngine
             doomed.ForEach(Remove);
             doomed.Clear();
             Input.mouseButtonsDown[0] = false;
-            Input.mouseScrollDelta = new Vector2(0, 0);
+            Input.mouseScrollDelta = Vector2.zero;
         }
 
         static void Contacts()

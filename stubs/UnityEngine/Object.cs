@@ -70,7 +70,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position, localScale = new Vector3(1, 1, 1);
+        public Vector3 position, localScale = Vector3.one;
         public Quaternion rotation = Quaternion.identity;
     }
 }

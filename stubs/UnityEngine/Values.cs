@@ -14,6 +14,7 @@ namespace UnityEngine
             this.y = y;
         }
 
+        public static Vector2 zero => new Vector2(0, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
@@ -34,6 +35,7 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -63,6 +65,8 @@ namespace UnityEngine
             this.b = b;
             this.a = a;
         }
+
+        public static Color white => new Color(1, 1, 1, 1);
     }
 
     public static class Mathf

@@ -49,7 +49,7 @@ public class AIMelee : MonoBehaviour
         }
         else
         {
-            transform.localScale = new Vector3(1, 1, 1);
+            transform.localScale = Vector3.one;
         }
     }
 

@@ -37,7 +37,7 @@ public class BulletsController : MonoBehaviour
             }
             GetComponent<SpriteRenderer>().sprite = bullets[act_Bullet];
 
-            GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1);
+            GetComponent<SpriteRenderer>().color = Color.white;
             timeStamp = 0;
         }
 
@@ -52,7 +52,7 @@ public class BulletsController : MonoBehaviour
             }
             GetComponent<SpriteRenderer>().sprite = bullets[act_Bullet];
 
-            GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1);
+            GetComponent<SpriteRenderer>().color = Color.white;
             timeStamp = 0;
         }
     }
@@ -62,7 +62,7 @@ public class BulletsController : MonoBehaviour
     {
         musse.sprite = crosshairs[act_Bullet];
         GetComponent<AudioSource>().clip = sons[act_Bullet];
-        if (Input.mouseScrollDelta != new Vector2(0, 0))
+        if (Input.mouseScrollDelta != Vector2.zero)
         {
             scrollDelta = Input.mouseScrollDelta.y;
             Invoke("switchBullet", 0.3f);
