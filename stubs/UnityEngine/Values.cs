@@ -75,12 +75,6 @@ namespace UnityEngine
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
     }
 
-    public static class Random
-    {
-        static readonly System.Random random = new System.Random();
-        public static int Range(int min, int max) => random.Next(min, max);
-    }
-
     public static class Time
     {
         public static float deltaTime, timeScale = 1;

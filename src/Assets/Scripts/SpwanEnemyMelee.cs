@@ -14,7 +14,6 @@ public class SpwanEnemyMelee : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Random.Range(0, 1);
         timeStamp = timeStamp + Time.deltaTime;
         if (timeStamp > timeSpawn)
         {
